@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.Linq;
+using Common.SharedObject.Category;
+using MongoDB.Bson;
+using MongoDB.Driver;
+using MongoDB.Driver.Linq;
+using MoreLinq;
+
+namespace Common.CineData
+{
+    public abstract class CollectionFactory<T> where T : new()
+    {
+        protected MongoDatabaseBase Db;
+        protected string CollectionName;
+
+        protected CollectionFactory(MongoDatabaseBase db, string collectionName)
+        {
+            Db = db;
+            CollectionName = collectionName;
+        }
+
+        public List<T> GetItems()
+        {
+            var resDoc = Db.GetCollection<T>(CollectionName).FindAsync(new BsonDocument());
+            resDoc.Wait();
+            var taskData = resDoc.Result.ToListAsync();
+            taskData.Wait();
+            var res = taskData.Result;
+            return res;
+        }
+
+        public void Add(T model)
+        {
+            var task = Db.GetCollection<T>(CollectionName).InsertOneAsync(model);
+            task.Wait();
+        }
+
+        public void Add(ICollection<T> models)
+        {
+            var task = Db.GetCollection<T>(CollectionName).InsertManyAsync(models);
+            task.Wait();
+        }
+
+        public void Update(ICollection<T> models)
+        {
+            var full = Builders<T>.Filter.In(x => (x as SharedObject.Data).Id, models.Select(x => (x as SharedObject.Data).Id));
+            var res = Db.GetCollection<T>(CollectionName).UpdateManyAsync(full, Builders<T>.Update.Combine());
+        }
+
+        public void Remove(T data)
+        {
+            var task = Db.GetCollection<T>(CollectionName).DeleteOneAsync(Builders<T>.Filter.Eq(s => (s as SharedObject.Data).Id, (data as SharedObject.Data).Id));
+            task.Wait();
+        }
+
+        public T GetItem(ObjectId id)
+        {
+            return GetItems().SingleOrDefault(a => (a as SharedObject.Data).Id == id);
+        }
+
+        public IMongoCollection<T> GetCollection()
+        {
+            return Db.GetCollection<T>(CollectionName);
+        } 
+
+        public IMongoQueryable<T> GetCollectionQuery()
+        {
+            return GetCollection().AsQueryable();
+        }        
+    }
+}

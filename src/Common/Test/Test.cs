@@ -1,0 +1,12 @@
+namespace Common
+{
+
+	public class Class1
+	{
+
+		public Class1()
+		{
+		}
+
+	}
+}
