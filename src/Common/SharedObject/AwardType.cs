@@ -1,0 +1,7 @@
+namespace Common.SharedObject
+{
+    public enum AwardType
+    {
+        Unknown
+    }
+}

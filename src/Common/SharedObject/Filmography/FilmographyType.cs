@@ -1,0 +1,7 @@
+namespace Common.SharedObject.Filmography
+{
+    public enum FilmographyType
+    {
+        Unknown
+    }
+}

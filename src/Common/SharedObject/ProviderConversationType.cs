@@ -1,0 +1,9 @@
+namespace Common.SharedObject
+{
+    public enum ProviderConversationType
+    {
+        Facebook,
+        MicrosoftEmulator,
+        Skype
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.SharedObject.User
+{
+    public interface IGetListable
+    {
+    }
+}
