@@ -43,8 +43,9 @@ namespace Common.CineData
 
         public void Update(ICollection<T> models)
         {
-            var full = Builders<T>.Filter.In(x => (x as SharedObject.Data).Id, models.Select(x => (x as SharedObject.Data).Id));
-            var res = Db.GetCollection<T>(CollectionName).UpdateManyAsync(full, Builders<T>.Update.Combine());
+            var full = models.Select(m => new ReplaceOneModel<T>(Builders<T>.Filter.Eq(x => (x as SharedObject.Data).Id, (m as SharedObject.Data).Id), m));
+            var res = Db.GetCollection<T>(CollectionName).BulkWriteAsync(full);
+            res.Wait();
         }
 
         public void Remove(T data)
