@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CineBot.Utilities;
 using Common.CineData;
 using Common.SharedObject;
 using MongoDB.Driver;
@@ -8,7 +9,7 @@ using MongoDB.Driver;
 namespace Common.Example
 {
     // The library's example: stores cinemas and a person in MongoDB (MONGO_URL, default mongodb://127.0.0.1:27017)
-    // and looks them up.
+    // and looks them up; given a URL, it also fetches that page and prints its status and its title.
     public static class Program
     {
         public static void Main(string[] args)
@@ -40,6 +41,13 @@ namespace Common.Example
 
             cinemas.DeleteCinemasByUrls(new List<string> { "/film/grand-bleu" });
             Console.WriteLine("Left: " + string.Join(", ", cinemas.GetItems().Select(a => a.Name)));
+
+            if (args.Length > 0)
+            {
+                var page = Utility.GetBodyNode(args[0]);
+                var title = page.Node == null ? null : page.Node.SelectSingleNode("//title");
+                Console.WriteLine(args[0] + ": " + page.StatusException + ", " + (title == null ? "no title" : title.InnerText.Trim()));
+            }
         }
 
         private static Cinema NewCinema(string name, string link, params string[] categories)

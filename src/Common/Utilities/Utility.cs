@@ -383,7 +383,7 @@ namespace CineBot.Utilities
             var absoluteUri = new Uri(sourceUrl);
             return ConvertRelativePathsToAbsolute(html,
                 absoluteUri.Scheme + Uri.SchemeDelimiter + //http://
-                absoluteUri.Host + "/");
+                absoluteUri.Authority + "/");
         }
 
         public static string ConvertRelativePathsToAbsolute(string text, string absoluteUrl)
