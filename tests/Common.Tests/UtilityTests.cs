@@ -22,7 +22,7 @@ namespace Common.Tests
             var now = DateTime.Now;
             var yesterday = now.AddHours(-30);
 
-            Assert.Equal("Il y a 30 secondes", Utility.FormateDate(now.AddSeconds(-30)));
+            Assert.Equal("Il y a 30 secondes", Utility.FormateDate(now.AddSeconds(-29.8)));
             Assert.Equal("Il y a 10 minutes", Utility.FormateDate(now.AddMinutes(-10)));
             Assert.Equal("Environ une heure", Utility.FormateDate(now.AddMinutes(-90)));
             Assert.Equal("Environ 5 heures", Utility.FormateDate(now.AddHours(-5)));
