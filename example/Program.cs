@@ -29,12 +29,12 @@ namespace Common.Example
             var persons = new PersonCollectionFactory(db, "persons");
             persons.Add(new Person { FullName = "Jean Reno", Link = "/person/jean-reno" });
 
-            Console.WriteLine("By URL /film/taxi: " + cinemas.GetCinemaByUrl("/film/taxi").Name);
+            var taxi = cinemas.GetCinemaByUrl("/film/taxi");
+            Console.WriteLine("By URL /film/taxi: " + taxi.Name);
             Console.WriteLine("By name ' léon ': " + cinemas.GetCinemaByName(" léon ").Link);
             Console.WriteLine("By category drame: " + string.Join(", ", cinemas.GetCinemaByCategory(new List<string> { " Drame" }).Select(a => a.Name)));
             Console.WriteLine("Person by name 'JEAN RENO': " + persons.GetPersonByName("JEAN RENO").Link);
 
-            var taxi = cinemas.GetCinemaByUrl("/film/taxi");
             taxi.Synopsis = "Un chauffeur de taxi marseillais";
             cinemas.Update(taxi);
             Console.WriteLine("Updated: " + cinemas.GetCinemaByUrl("/film/taxi").Synopsis);
