@@ -28,8 +28,8 @@ namespace Common.Tests
             Assert.Equal("Environ 5 heures", Utility.FormateDate(now.AddHours(-5)));
             Assert.Equal("Hier, à " + yesterday.Hour + "h" + yesterday.Minute, Utility.FormateDate(yesterday));
             Assert.Equal(now.AddDays(-3).DayOfWeek + ", à " + now.Hour + "h" + now.Minute, Utility.FormateDate(now.AddDays(-3)));
-            Assert.Equal("il y a deux semaines", Utility.FormateDate(now.AddDays(-10)));
-            Assert.Equal("il y a trois semaines", Utility.FormateDate(now.AddDays(-15)));
+            Assert.Equal("il y a une semaine", Utility.FormateDate(now.AddDays(-10)));
+            Assert.Equal("il y a deux semaines", Utility.FormateDate(now.AddDays(-15)));
             Assert.Equal("il y a un moi", Utility.FormateDate(now.AddDays(-30)));
             Assert.Equal("il y a 3 mois", Utility.FormateDate(now.AddDays(-90)));
         }

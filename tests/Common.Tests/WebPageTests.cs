@@ -50,7 +50,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void AMissingPageIsNotFoundAndAnEmptyUrlABadRequest()
+        public void AMissingPageIsNotFoundAnEmptyUrlABadRequestAndADownServerAnError()
         {
             var page = Utility.GetPage(_server.Url("/nikita.html"));
 
@@ -58,6 +58,10 @@ namespace Common.Tests
             Assert.Equal(string.Empty, page.Html);
             Assert.False(Utility.UrlExists(_server.Url("/nikita.html")));
             Assert.Equal(HttpStatusCode.BadRequest, Utility.GetPage("").StatusException);
+
+            var stopped = new TestWebServer();
+            stopped.Dispose();
+            Assert.Throws<WebException>(() => Utility.UrlExists(stopped.Url("/films.html")));
         }
 
         [Fact]

@@ -66,9 +66,9 @@ namespace CineBot.Utilities
             else if (dt.TotalDays >= 2 && dt.TotalDays < 7)
                 result = "" + date.DayOfWeek + ", à " + date.Hour + "h" + date.Minute;
             else if (dt.TotalDays >= 7 && dt.TotalDays < 14)
-                result = "il y a deux semaines";
+                result = "il y a une semaine";
             else if (dt.TotalDays >= 14 && dt.TotalDays < 21)
-                result = "il y a trois semaines";
+                result = "il y a deux semaines";
             else if (dt.TotalDays >= 21 && dt.TotalDays < 60)
                 result = "il y a un moi";
             else if (dt.TotalDays / 30 > 0)
@@ -174,14 +174,12 @@ namespace CineBot.Utilities
         public static Bitmap ByteToImage(byte[] blob)
         {
 
-            using (var mStream = new MemoryStream())
-            {
-                mStream.Write(blob, 0, blob.Length);
-                mStream.Seek(0, SeekOrigin.Begin);
+            var mStream = new MemoryStream();
+            mStream.Write(blob, 0, blob.Length);
+            mStream.Seek(0, SeekOrigin.Begin);
 
-                var bm = new Bitmap(mStream);
-                return bm;
-            }
+            var bm = new Bitmap(mStream);
+            return bm;
         }
         private static bool IsImageUrl(string url)
         {
@@ -219,7 +217,7 @@ namespace CineBot.Utilities
             }
             catch (WebException ex)
             {
-                if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotFound)
+                if ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
                     return false;
                 throw;
             }
@@ -245,7 +243,7 @@ namespace CineBot.Utilities
             using (var ms = new MemoryStream())
             {
                 serializer.WriteObject(ms, obj);
-                return Encoding.Default.GetString(ms.ToArray());
+                return Encoding.UTF8.GetString(ms.ToArray());
             }
         }
 
