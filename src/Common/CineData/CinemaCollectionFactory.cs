@@ -18,10 +18,10 @@ namespace Common.CineData
             return GetCollectionQuery().SingleOrDefault(a => a.Link == link);
         }
 
-        public void Update(Cinema series)
+        public void Update(Cinema cinema)
         {
-            var filter = Builders<Cinema>.Filter.Eq(s => s.Id, series.Id);
-            var res = Db.GetCollection<Cinema>(CollectionName).ReplaceOneAsync(filter, series);
+            var filter = Builders<Cinema>.Filter.Eq(s => s.Id, cinema.Id);
+            var res = Db.GetCollection<Cinema>(CollectionName).ReplaceOneAsync(filter, cinema);
             res.Wait();
         }
 

@@ -27,10 +27,10 @@ namespace Common.CineData
             return GetItems().Where(a => names.Any(b => a.FullName == b)).ToList();
         }
 
-        public void Update(Person series)
+        public void Update(Person person)
         {
-            var filter = Builders<Person>.Filter.Eq(s => s.Id, series.Id);
-            var res = Db.GetCollection<Person>(CollectionName).ReplaceOneAsync(filter, series);
+            var filter = Builders<Person>.Filter.Eq(s => s.Id, person.Id);
+            var res = Db.GetCollection<Person>(CollectionName).ReplaceOneAsync(filter, person);
             res.Wait();
         }
     }

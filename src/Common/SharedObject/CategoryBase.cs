@@ -22,10 +22,10 @@ namespace Common.SharedObject
         {
             if (obj == null) return 1;
 
-            var temp = obj as CategoryBase;
-            if (temp == null)
+            var other = obj as CategoryBase;
+            if (other == null)
                 throw new Exception("Exception occur when object try cast to CategoryResum.");
-            return string.Compare(Name, temp.Name, StringComparison.Ordinal);
+            return string.Compare(Name, other.Name, StringComparison.Ordinal);
         }
 
 

@@ -39,11 +39,11 @@ namespace Common.SharedObject
             if(obj == null)
                 return 1;
 
-            var a = obj as Series;
-            if(a == null)
+            var other = obj as Series;
+            if(other == null)
                 throw new Exception(string.Format("Exception occur when object try cast to {0}.", GetType()));
 
-            return String.Compare(Name, a.Name, StringComparison.Ordinal);
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
     }
 }
