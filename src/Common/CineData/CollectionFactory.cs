@@ -25,8 +25,7 @@ namespace Common.CineData
             resDoc.Wait();
             var taskData = resDoc.Result.ToListAsync();
             taskData.Wait();
-            var res = taskData.Result;
-            return res;
+            return taskData.Result;
         }
 
         public void Add(T model)

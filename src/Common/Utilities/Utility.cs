@@ -42,10 +42,9 @@ namespace CineBot.Utilities
         public static string FormateDate(DateTime date)
         {
             var result = date.ToString();
-            var d1 = date;
 
             var now = DateTime.Now;
-            var dt = now - d1;
+            var dt = now - date;
 
             if (dt.TotalSeconds == 0)
                 result = "Tout de suite";
@@ -125,8 +124,7 @@ namespace CineBot.Utilities
 
         public static T? ToNumber<T>(this string input) where T : struct
         {
-            var type = typeof(string);
-            var method = typeof(T).GetMethod("TryParse", new[] { type, typeof(T).MakeByRefType() });
+            var method = typeof(T).GetMethod("TryParse", new[] { typeof(string), typeof(T).MakeByRefType() });
             var pars = new object[] { input, null };
             if (method != null)
             {
@@ -162,7 +160,6 @@ namespace CineBot.Utilities
             var data = webClient.DownloadData(url);
 
             var im = ByteToImage(data);
-            var webReq = WebRequest.Create(url);
             return new Tuple<int, int>(im.Height, im.Width);
         }
 
@@ -178,8 +175,7 @@ namespace CineBot.Utilities
             mStream.Write(blob, 0, blob.Length);
             mStream.Seek(0, SeekOrigin.Begin);
 
-            var bm = new Bitmap(mStream);
-            return bm;
+            return new Bitmap(mStream);
         }
         private static bool IsImageUrl(string url)
         {
